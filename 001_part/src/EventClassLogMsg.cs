@@ -5,6 +5,24 @@ using System.EnterpriseServices;
 
 namespace COMPlusEventSystem
 {
+	[Guid("4E14FB9F-2E22-11D1-9964-00C04FBBB345"),
+	InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	public interface IEventSystem
+	{
+		void Store(
+		[In, MarshalAs(UnmanagedType.BStr)] 
+		string ProgID, 
+		[In, MarshalAs(UnmanagedType.IUnknown)] 
+		object pInterface);
+
+		void Remove(
+		[In, MarshalAs(UnmanagedType.BStr)] 
+		string progID, 
+		[In, MarshalAs(UnmanagedType.BStr)] 
+		string queryCriteria, 
+		out int errorIndex);
+	}
+
 	[Guid("4A6B0E15-2E38-11D1-9965-00C04FBBB345"),
 	InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface IEventSubcription
