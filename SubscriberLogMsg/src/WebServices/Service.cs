@@ -65,7 +65,7 @@ namespace WelvaLix.SubscriberLogMsg {
                 System.Diagnostics.Trace.WriteLine(msgInvoked);
                 System.Diagnostics.EventLog.WriteEntry("WebServiceTestCOMCA", msgInvoked);
 
-                object[] results = this.Invoke("WriteLogMsg", new object[] {
+                this.Invoke("WriteLogMsg", new object[] {
                             ticket,
                             msg});
             } catch (System.Exception e)
