@@ -1,4 +1,4 @@
-// Stand-in for the COM+ Event System's own objects EventSystem and EventSubcription,
+// Stand-in for the COM+ Event System's own objects EventSystem and EventSubscription,
 // which Windows provides and this machine lacks. It keeps the stored subscriptions in one list.
 using System;
 using System.Collections.Generic;
@@ -7,11 +7,11 @@ namespace COMPlusEventSystem
 {
 	public class EventSystem : IEventSystem
 	{
-		public static List<IEventSubcription> Subscriptions = new List<IEventSubcription>();
+		public static List<IEventSubscription> Subscriptions = new List<IEventSubscription>();
 
 		public void Store(string ProgID, object pInterface)
 		{
-			Subscriptions.Add((IEventSubcription)pInterface);
+			Subscriptions.Add((IEventSubscription)pInterface);
 		}
 
 		// Understands the one criteria form "SubscriptionID=<id>".
@@ -26,7 +26,7 @@ namespace COMPlusEventSystem
 		}
 	}
 
-	public class EventSubcription : IEventSubcription2
+	public class EventSubscription : IEventSubscription2
 	{
 		public string SubscriptionID { get; set;}
 		public string SubscriptionName { get; set;}

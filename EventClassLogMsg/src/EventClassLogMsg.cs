@@ -25,7 +25,7 @@ namespace COMPlusEventSystem
 
 	[Guid("4A6B0E15-2E38-11D1-9965-00C04FBBB345"),
 	InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-	public interface IEventSubcription
+	public interface IEventSubscription
 	{
 		string SubscriptionID { get; set;}
 
@@ -100,7 +100,7 @@ namespace COMPlusEventSystem
 
 	[Guid("4A6B0E16-2E38-11D1-9965-00C04FBBB345"), 
 		InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-	public interface IEventSubcription2 : IEventSubcription
+	public interface IEventSubscription2 : IEventSubscription
 	{
 		string FilterCriteria  {get; set;}
 

@@ -23,8 +23,8 @@ namespace WelvaLix.SubscriberLogMsg {
             COMPlusEventSystem.IEventSystem eventSystem = new COMPlusEventSystem.EventSystem()
                 as COMPlusEventSystem.IEventSystem;
 
-            COMPlusEventSystem.IEventSubcription2 eventSub = new COMPlusEventSystem.EventSubcription()
-                as COMPlusEventSystem.IEventSubcription2;
+            COMPlusEventSystem.IEventSubscription2 eventSub = new COMPlusEventSystem.EventSubscription()
+                as COMPlusEventSystem.IEventSubscription2;
 
             // describe your event subscription
             eventSub.Description = "Subscription for WebServiceLogMsg";
