@@ -1,4 +1,4 @@
-// The start: does COM+'s part on this machine and no more. It creates the subscriber that the
+// Does COM+'s part on this machine and no more: creates the subscriber that the
 // subscription's moniker "queue:/new:WelvaLix.SubscriberLogMsg.Service" names, hands it its
 // construction string (the web service's URL, first argument) and, for each ticket and msg pair
 // of the other arguments, calls it as COM+ calls a pooled subscriber.
